@@ -1,0 +1,117 @@
+using UnityEngine;
+
+public class Enemy : MonoBehaviour
+{
+    CreateCube script;
+    Transform target;
+    NavMeshAgent agent;
+
+    // Use this for initialization
+    void Start()
+    {
+        agent = GetComponent<NavMeshAgent>();
+        // Looks the player up by name once. The maze is found on the object named "GameObject".
+        target = GameObject.Find("Player").transform;
+        script = GameObject.Find("GameObject").GetComponent<CreateCube>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // While the map view is active the enemy is sent to its own position, so it holds still.
+        if (GameObject.Find("Player").GetComponent<Player>().itemViewFlag)
+        {
+            agent.SetDestination(this.transform.position);
+        }
+        else if (!GameObject.Find("Player").GetComponent<Player>().itemViewFlag)
+        {
+            // This chase destination is replaced below in the same frame by a step to one random
+            // open neighbouring cell.
+            agent.SetDestination(target.position);
+            int searchFlag = 1;
+            // Each entry marks one direction as untried. The loop only ends once it picks an open
+            // cell, so an enemy with all four neighbours walled would spin forever.
+            int[] arrFlag = new int[] { 1, 1, 1, 1 };
+
+            Vector3 position = agent.nextPosition;
+            Vector3 moveUp;
+            moveUp.y = position.y;
+            Vector3 moveDown;
+            moveDown.y = position.y;
+            Vector3 moveRight;
+            moveRight.y = position.y;
+            Vector3 moveLeft;
+            moveLeft.y = position.y;
+
+
+            // The neighbour cells are one unit up, down, right and left. The casts truncate toward
+            // zero before Maze is indexed.
+            moveUp.x = position.x;
+            moveUp.z = position.z + 1;
+            moveDown.x = position.x;
+            moveDown.z = position.z - 1;
+            moveRight.x = position.x + 1;
+            moveRight.z = position.z;
+            moveLeft.x = position.x - 1;
+            moveLeft.z = position.z;
+
+            while (searchFlag == 1)
+            {
+                int dirAndPos = UnityEngine.Random.Range(0, 4);
+
+                switch (dirAndPos)
+                {
+                    case 0:
+                        if (arrFlag[0] == 1 && script.Maze[(int)moveUp.x, (int)moveUp.z] == 0)
+                        {
+                            agent.SetDestination(moveUp);
+                            arrFlag[0] = 0;
+                            searchFlag = 0;
+                        }
+                        break;
+
+
+                    case 1:
+                        if (arrFlag[1] == 1 && script.Maze[(int)moveDown.x, (int)moveDown.z] == 0)
+                        {
+                            agent.SetDestination(moveDown);
+                            arrFlag[1] = 0;
+                            searchFlag = 0;
+                        }
+                        break;
+
+
+                    case 2:
+                        if (arrFlag[2] == 1 && script.Maze[(int)moveRight.x, (int)moveRight.z] == 0)
+                        {
+                            agent.SetDestination(moveRight);
+                            arrFlag[2] = 0;
+                            searchFlag = 0;
+                        }
+                        break;
+
+                    case 3:
+                        if (arrFlag[3] == 1 && script.Maze[(int)moveLeft.x, (int)moveLeft.z] == 0)
+                        {
+                            agent.SetDestination(moveLeft);
+                            arrFlag[3] = 0;
+                            searchFlag = 0;
+                        }
+                        break;
+                }
+            }
+        }
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if ("Player".Equals(other.name))
+        {
+            // Touching the player loads scene "2" and ends the run.
+            Application.LoadLevel("2");
+        }
+    }
+
+
+
+}

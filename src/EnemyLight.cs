@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class EnemyLight : MonoBehaviour
+{
+    public Transform target;
+    public float height = 5.0f;
+    public float distance = 0.0f;
+    public float rotate = 0.0f;
+
+    private Transform tr;
+
+    // Use this for initialization
+    void Start()
+    {
+        tr = GetComponent<Transform>();
+        // Follows the first object tagged Enemy at Start, and only that one.
+        target = GameObject.FindGameObjectWithTag("Enemy").transform;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        float currYAngle = Mathf.LerpAngle(tr.eulerAngles.y, target.eulerAngles.y,
+            rotate * Time.deltaTime);
+
+        Quaternion rot = Quaternion.Euler(0, currYAngle, 0);
+
+        // With distance 0 the light hangs straight above the enemy at the given height.
+        tr.position = target.position
+            - (rot * Vector3.forward * distance)
+            + (Vector3.up * height);
+
+        tr.LookAt(target);
+    }
+}

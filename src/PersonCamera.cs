@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class PersonCamera : MonoBehaviour
+{
+    public Transform target;
+    public float distance = 1.0f;
+    public float height = 1.0f;
+    public float rotate;
+
+    public Transform tr;
+
+    void Start()
+    {
+        tr = GetComponent<Transform>();
+
+    }
+    void Update()
+    {
+        float currYAngle = Mathf.LerpAngle(tr.eulerAngles.y, target.eulerAngles.y,
+            rotate * Time.deltaTime);
+
+        Quaternion rot = Quaternion.Euler(0, currYAngle, 0);
+
+        // With the defaults the camera sits 1 unit behind and 1 unit above the ball.
+        tr.position = target.position
+            - (rot * Vector3.forward * distance)
+            + (Vector3.up * height);
+
+        tr.LookAt(target);
+
+    }
+}
