@@ -32,6 +32,7 @@ public static class Program
     {
         Engine.platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
         Engine.acceleration = default;
+        Engine.quit = false;
         Engine.Scenes["start"] = () =>
         {
             new GameObject("Menu").AddComponent<Next>();

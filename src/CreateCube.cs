@@ -202,8 +202,8 @@ public class CreateCube : MonoBehaviour
                 ran = UnityEngine.Random.Range(0, (width - 1) * (height - 1));
             }
 
-            // Range with int bounds leaves out the upper bound, so only 0 to 3 come out.
-            int setItem_Ran = UnityEngine.Random.Range(0, 4);
+            // Range with int bounds leaves out the upper bound, so 5 gives all five kinds, 0 to 4.
+            int setItem_Ran = UnityEngine.Random.Range(0, 5);
 
             switch (setItem_Ran)
             {
