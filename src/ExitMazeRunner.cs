@@ -13,11 +13,11 @@ public class ExitMazeRunner : MonoBehaviour
         if (Application.platform
             == RuntimePlatform.Android)
         {
-            // On Android the Escape key maps to the hardware back button; holding it only returns
-            // from this frame, so nothing else happens here.
+            // On Android the Escape key maps to the hardware back button; holding it quits the
+            // game.
             if (Input.GetKey(KeyCode.Escape))
             {
-                return;
+                Application.Quit();
             }
         }
     }

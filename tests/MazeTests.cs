@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -71,8 +72,8 @@ public class MazeTests
         var open = Enumerable.Range(0, 400).Select(i => (x: i % 20, z: i / 20)).Where(c => maze[c.x, c.z] == 0).ToList();
         int links = open.Count(c => maze[c.x + 1, c.z] == 0) + open.Count(c => maze[c.x, c.z + 1] == 0);
         Assert.Equal(open.Count - 1, links);
-        var reached = new System.Collections.Generic.HashSet<(int, int)> { (1, 1) };
-        var todo = new System.Collections.Generic.Stack<(int x, int z)>(reached);
+        var reached = new HashSet<(int, int)> { (1, 1) };
+        var todo = new Stack<(int x, int z)>(reached);
         while (todo.Count > 0)
         {
             var (x, z) = todo.Pop();
@@ -170,16 +171,17 @@ public class MazeTests
     {
         GameObject ball = Maze();
         GameObject enemy = Named("Enemy")[0];
-        Vector3 start = enemy.transform.position;
+        var seen = new HashSet<Vector3>();
         for (int i = 0; i < 100; i++)
         {
             Engine.Frame();
             Vector3 at = enemy.transform.position;
             Assert.Equal(0, CreateCube.Instance.Maze[(int)at.x, (int)at.z]);
+            seen.Add(at);
         }
-        Assert.NotEqual(start, enemy.transform.position);
+        Assert.True(seen.Count > 5);
 
-        GameObject item = Named("ItemFly").Concat(Named("ItemMapView")).Concat(Named("ItemDark")).First();
+        GameObject item = Engine.Objects.First(o => o.name.StartsWith("Item"));
         StringWriter output = new StringWriter();
         Console.SetOut(output);
         enemy.transform.position = item.transform.position;
