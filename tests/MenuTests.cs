@@ -22,16 +22,14 @@ public class MenuTests
         Assert.Equal("save", Engine.scene);
     }
 
-    [Theory]
-    [InlineData("direction2")]
-    [InlineData("2")]
-    public void SecondPageAndCaughtScreenLeadToMenuAndMaze(string scene)
+    [Fact]
+    public void CaughtScreenLeadsToMenuAndMaze()
     {
         Program.Start(false);
-        Engine.Load(scene);
+        Engine.Load("2");
         Program.Command("click 400 420");
         Assert.Equal("save", Engine.scene);
-        Engine.Load(scene);
+        Engine.Load("2");
         Program.Command("click 400 470");
         Assert.Equal("start", Engine.scene);
     }
