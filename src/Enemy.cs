@@ -30,7 +30,7 @@ public class Enemy : MonoBehaviour
             agent.SetDestination(target.position);
             int searchFlag = 1;
             // Each entry marks one direction as untried. The loop only ends once it picks an open
-            // cell, so an enemy with all four neighbours walled would spin forever.
+            // cell; the enemy's own cell is on the path, so at least one of its neighbours is open.
             int[] arrFlag = new int[] { 1, 1, 1, 1 };
 
             Vector3 position = agent.nextPosition;
@@ -44,8 +44,8 @@ public class Enemy : MonoBehaviour
             moveLeft.y = position.y;
 
 
-            // The neighbour cells are one unit up, down, right and left. The casts truncate toward
-            // zero before Maze is indexed.
+            // The neighbour cells are one unit up, down, right and left. Each is rounded to the
+            // nearest cell before Maze is indexed.
             moveUp.x = position.x;
             moveUp.z = position.z + 1;
             moveDown.x = position.x;
@@ -62,7 +62,7 @@ public class Enemy : MonoBehaviour
                 switch (dirAndPos)
                 {
                     case 0:
-                        if (arrFlag[0] == 1 && script.Maze[(int)moveUp.x, (int)moveUp.z] == 0)
+                        if (arrFlag[0] == 1 && script.Maze[Mathf.RoundToInt(moveUp.x), Mathf.RoundToInt(moveUp.z)] == 0)
                         {
                             agent.SetDestination(moveUp);
                             arrFlag[0] = 0;
@@ -72,7 +72,7 @@ public class Enemy : MonoBehaviour
 
 
                     case 1:
-                        if (arrFlag[1] == 1 && script.Maze[(int)moveDown.x, (int)moveDown.z] == 0)
+                        if (arrFlag[1] == 1 && script.Maze[Mathf.RoundToInt(moveDown.x), Mathf.RoundToInt(moveDown.z)] == 0)
                         {
                             agent.SetDestination(moveDown);
                             arrFlag[1] = 0;
@@ -82,7 +82,7 @@ public class Enemy : MonoBehaviour
 
 
                     case 2:
-                        if (arrFlag[2] == 1 && script.Maze[(int)moveRight.x, (int)moveRight.z] == 0)
+                        if (arrFlag[2] == 1 && script.Maze[Mathf.RoundToInt(moveRight.x), Mathf.RoundToInt(moveRight.z)] == 0)
                         {
                             agent.SetDestination(moveRight);
                             arrFlag[2] = 0;
@@ -91,7 +91,7 @@ public class Enemy : MonoBehaviour
                         break;
 
                     case 3:
-                        if (arrFlag[3] == 1 && script.Maze[(int)moveLeft.x, (int)moveLeft.z] == 0)
+                        if (arrFlag[3] == 1 && script.Maze[Mathf.RoundToInt(moveLeft.x), Mathf.RoundToInt(moveLeft.z)] == 0)
                         {
                             agent.SetDestination(moveLeft);
                             arrFlag[3] = 0;

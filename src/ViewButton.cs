@@ -26,7 +26,9 @@ public class ViewButton : MonoBehaviour {
 			if(MapChoice) {
 				GameObject.Find("Main Camera").GetComponent<Camera>().enabled = false;
 				GameObject.Find("TopCamera").GetComponent<Camera>().enabled = true;
+				GameObject.Find("PersonCamera").GetComponent<Camera>().enabled = false;
 				MapChoice = false;
+				ViewChoice = true;
 			}
 			else{
 				GameObject.Find("Main Camera").GetComponent<Camera>().enabled = true;
@@ -40,7 +42,9 @@ public class ViewButton : MonoBehaviour {
 			if(ViewChoice) {
 				GameObject.Find("Main Camera").GetComponent<Camera>().enabled = false;
 				GameObject.Find("PersonCamera").GetComponent<Camera>().enabled = true;
+				GameObject.Find("TopCamera").GetComponent<Camera>().enabled = false;
 				ViewChoice = false;
+				MapChoice = true;
 			}
 			else{
 				GameObject.Find("Main Camera").GetComponent<Camera>().enabled = true;

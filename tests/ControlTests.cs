@@ -85,6 +85,13 @@ public class ControlTests
         Assert.Equal("PersonCamera", On());
         Program.Command("click 600 125");
         Assert.Equal("Main Camera", On());
+        Program.Command("click 600 75");
+        Program.Command("click 600 125");
+        Assert.Equal("PersonCamera", On());
+        Program.Command("click 600 75");
+        Assert.Equal("TopCamera", On());
+        Program.Command("click 600 75");
+        Assert.Equal("Main Camera", On());
     }
 
     [Theory]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -193,6 +194,20 @@ public class MazeTests
         enemy.transform.position = ball.transform.position;
         Program.Command("wait 2");
         Assert.Equal("2", Engine.scene);
+
+        // A little below a cell's centre, an enemy still steps from that cell, even where the cells
+        // below and left of it and of its lower and left neighbours are all walls.
+        bool Walled((int x, int z) c, int[,] m) => c.x > 1 && c.z > 1 && m[c.x, c.z] == 0
+            && m[c.x - 1, c.z] + m[c.x, c.z - 1] + m[c.x - 1, c.z - 2] + m[c.x - 2, c.z - 1] == 4;
+        var cells = Enumerable.Range(0, 400).Select(i => (x: i % 20, z: i / 20));
+        for (int i = 0; i < 50 && (i == 0 || !cells.Any(c => Walled(c, CreateCube.Instance.Maze))); i++)
+        {
+            Engine.Load("save");
+            Engine.Frame();
+        }
+        var cell = cells.First(c => Walled(c, CreateCube.Instance.Maze));
+        Named("Enemy")[0].transform.position = new Vector3(cell.x - 0.01f, 0, cell.z - 0.01f);
+        Assert.True(Task.Run(Engine.Frame).Wait(5000));
     }
 
     [Fact]

@@ -151,5 +151,7 @@ namespace UnityEngine
                 delta -= 360;
             return a + delta * Math.Clamp(t, 0f, 1f);
         }
+
+        public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 }
