@@ -38,8 +38,8 @@ public static class Program
             new GameObject("Menu").AddComponent<Next>();
             new GameObject("Exit").AddComponent<ExitMazeRunner>();
         };
-        Engine.Scenes["direction"] = () => new GameObject("Menu").AddComponent<next1111>();
-        Engine.Scenes["direction2"] = () => new GameObject("Menu").AddComponent<next2222>();
+        Engine.Scenes["direction"] = () => new GameObject("Menu").AddComponent<DirectionNext>();
+        Engine.Scenes["direction2"] = () => new GameObject("Menu").AddComponent<MainOrStart>();
         Engine.Scenes["2"] = Engine.Scenes["direction2"];
         Engine.Scenes["save"] = Maze;
         Engine.Load("start");

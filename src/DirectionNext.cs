@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class next1111 : MonoBehaviour
+public class DirectionNext : MonoBehaviour
 {
 
     public GUISkin scene;

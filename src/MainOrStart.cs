@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class next2222 : MonoBehaviour
+public class MainOrStart : MonoBehaviour
 {
 
     public GUISkin scene;
