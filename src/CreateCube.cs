@@ -31,7 +31,7 @@ public class CreateCube : MonoBehaviour
     List<Vector3> pathMazes;
 
 
-    Stack<Vector2> _tiletoTry;
+    Stack<Vector2> _tilesToTry;
     List<Vector2> offsets;
     System.Random rnd;
 
@@ -84,7 +84,7 @@ public class CreateCube : MonoBehaviour
     public CreateCube()
     {
         pathMazes = new List<Vector3>();
-        _tiletoTry = new Stack<Vector2>();
+        _tilesToTry = new Stack<Vector2>();
         offsets = new List<Vector2>() {
                                     new Vector2(0, 1),
                                     new Vector2(0, -1),
@@ -134,7 +134,7 @@ public class CreateCube : MonoBehaviour
         // Carving starts at (1,1). The start is pushed so the loop in CreateMaze runs at least
         // once.
         CurrentTile = Vector2.one;
-        _tiletoTry.Push(CurrentTile);
+        _tilesToTry.Push(CurrentTile);
         Maze = CreateMaze();
 
         GameObject obj = null;
@@ -203,9 +203,9 @@ public class CreateCube : MonoBehaviour
             }
 
             // Range with int bounds leaves out the upper bound, so 5 gives all five kinds, 0 to 4.
-            int setItem_Ran = UnityEngine.Random.Range(0, 5);
+            int itemKind = UnityEngine.Random.Range(0, 5);
 
-            switch (setItem_Ran)
+            switch (itemKind)
             {
                 case 0:
                     Vector3 location = pathMazes[ran];
@@ -273,7 +273,7 @@ public class CreateCube : MonoBehaviour
     {
         // A depth-first walk driven by the stack: it steps to a random valid neighbour, or pops
         // back when there is none, and stops once the stack is empty.
-        while (_tiletoTry.Count > 0)
+        while (_tilesToTry.Count > 0)
         {
             Maze[(int)CurrentTile.x, (int)CurrentTile.y] = 0;
             List<Vector2> validNeighbors = GetValidNeighbors(CurrentTile);
@@ -282,12 +282,12 @@ public class CreateCube : MonoBehaviour
             {
                 // The current cell is pushed before moving on, so the walk can come back to it
                 // later.
-                _tiletoTry.Push(CurrentTile);
+                _tilesToTry.Push(CurrentTile);
                 CurrentTile = validNeighbors[rnd.Next(validNeighbors.Count)];
             }
             else
             {
-                CurrentTile = _tiletoTry.Pop();
+                CurrentTile = _tilesToTry.Pop();
             }
         }
 
@@ -299,37 +299,37 @@ public class CreateCube : MonoBehaviour
         List<Vector2> validNeighbors = new List<Vector2>();
         foreach (Vector2 offset in offsets)
         {
-            Vector2 Vector2ToCheck = new Vector2(centerTile.x + offset.x, centerTile.y + offset.y);
+            Vector2 tileToCheck = new Vector2(centerTile.x + offset.x, centerTile.y + offset.y);
 
             // Skips neighbours with both coordinates even, which matches the rule in the
             // CurrentTile setter.
-            if (Vector2ToCheck.x % 2 != 1 && Vector2ToCheck.y % 2 != 1)
+            if (tileToCheck.x % 2 != 1 && tileToCheck.y % 2 != 1)
                 continue;
 
             // Only wall cells can be carved.
-            if (Maze[(int)Vector2ToCheck.x, (int)Vector2ToCheck.y] != 1)
+            if (Maze[(int)tileToCheck.x, (int)tileToCheck.y] != 1)
                 continue;
 
             // A cell is valid only if exactly three of its in-bounds neighbours are walls. That
             // keeps the new cell touching just the cell it came from, so corridors never join into
             // loops.
-            if (!HasThreeWallsIntact(Vector2ToCheck))
+            if (!HasThreeWallsIntact(tileToCheck))
                 continue;
 
             //3개벽이 남아있어 방향이 중심에서 검색한다면 true => valide
-            validNeighbors.Add(Vector2ToCheck);
+            validNeighbors.Add(tileToCheck);
         }
 
         return validNeighbors;
     }
 
-    private bool HasThreeWallsIntact(Vector2 Vector2ToCheck)
+    private bool HasThreeWallsIntact(Vector2 tileToCheck)
     {
         int intactWallCounter = 0;
 
         foreach (Vector2 offset in offsets)
         {
-            Vector2 neighbour = new Vector2(Vector2ToCheck.x + offset.x, Vector2ToCheck.y + offset.y);
+            Vector2 neighbour = new Vector2(tileToCheck.x + offset.x, tileToCheck.y + offset.y);
 
             // Neighbours outside the grid are not counted.
             if (!IsInside(neighbour))

@@ -31,7 +31,7 @@ public class Enemy : MonoBehaviour
             int searchFlag = 1;
             // Each entry marks one direction as untried. The loop only ends once it picks an open
             // cell; the enemy's own cell is on the path, so at least one of its neighbours is open.
-            int[] arrFlag = new int[] { 1, 1, 1, 1 };
+            int[] untried = new int[] { 1, 1, 1, 1 };
 
             Vector3 position = agent.nextPosition;
             Vector3 moveUp;
@@ -57,44 +57,44 @@ public class Enemy : MonoBehaviour
 
             while (searchFlag == 1)
             {
-                int dirAndPos = UnityEngine.Random.Range(0, 4);
+                int direction = UnityEngine.Random.Range(0, 4);
 
-                switch (dirAndPos)
+                switch (direction)
                 {
                     case 0:
-                        if (arrFlag[0] == 1 && script.Maze[Mathf.RoundToInt(moveUp.x), Mathf.RoundToInt(moveUp.z)] == 0)
+                        if (untried[0] == 1 && script.Maze[Mathf.RoundToInt(moveUp.x), Mathf.RoundToInt(moveUp.z)] == 0)
                         {
                             agent.SetDestination(moveUp);
-                            arrFlag[0] = 0;
+                            untried[0] = 0;
                             searchFlag = 0;
                         }
                         break;
 
 
                     case 1:
-                        if (arrFlag[1] == 1 && script.Maze[Mathf.RoundToInt(moveDown.x), Mathf.RoundToInt(moveDown.z)] == 0)
+                        if (untried[1] == 1 && script.Maze[Mathf.RoundToInt(moveDown.x), Mathf.RoundToInt(moveDown.z)] == 0)
                         {
                             agent.SetDestination(moveDown);
-                            arrFlag[1] = 0;
+                            untried[1] = 0;
                             searchFlag = 0;
                         }
                         break;
 
 
                     case 2:
-                        if (arrFlag[2] == 1 && script.Maze[Mathf.RoundToInt(moveRight.x), Mathf.RoundToInt(moveRight.z)] == 0)
+                        if (untried[2] == 1 && script.Maze[Mathf.RoundToInt(moveRight.x), Mathf.RoundToInt(moveRight.z)] == 0)
                         {
                             agent.SetDestination(moveRight);
-                            arrFlag[2] = 0;
+                            untried[2] = 0;
                             searchFlag = 0;
                         }
                         break;
 
                     case 3:
-                        if (arrFlag[3] == 1 && script.Maze[Mathf.RoundToInt(moveLeft.x), Mathf.RoundToInt(moveLeft.z)] == 0)
+                        if (untried[3] == 1 && script.Maze[Mathf.RoundToInt(moveLeft.x), Mathf.RoundToInt(moveLeft.z)] == 0)
                         {
                             agent.SetDestination(moveLeft);
-                            arrFlag[3] = 0;
+                            untried[3] = 0;
                             searchFlag = 0;
                         }
                         break;

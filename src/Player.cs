@@ -4,7 +4,7 @@ using UnityEngine;
 public class Player : MonoBehaviour
 {
     //Item 조건 및 지속시간 변수
-    bool flag, itemDarkFlag, itemRandomMoveFlag, itemFlyFlag, itemReverseFlag;
+    bool movingToTarget, itemDarkFlag, itemRandomMoveFlag, itemFlyFlag, itemReverseFlag;
     public bool itemViewFlag;
     /// <summary>
     /// Each effect lasts 1 / 0.005 = 200 frames, so its length in time depends on the frame rate.
@@ -210,13 +210,13 @@ public class Player : MonoBehaviour
                 float distance = Vector3.Distance(this.transform.position, mCamera.ScreenToWorldPoint(Input.mousePosition));
                 targetPos = mRay.GetPoint(distance);
                 targetPos.y = 0;
-                flag = true;
+                movingToTarget = true;
             }
         }
 
-        // Once a click sets the flag, the ball moves toward the target until it is within 1e-6,
-        // then stops.
-        if (flag)
+        // Once a click sets movingToTarget, the ball moves toward the target until it is within
+        // 1e-6, then stops.
+        if (movingToTarget)
         {
             this.transform.localPosition = Vector3.MoveTowards(this.transform.position, targetPos, Time.deltaTime * 5f);
             // Turns the ball by the target's direction taken as Euler degrees, which gives a
@@ -226,7 +226,7 @@ public class Player : MonoBehaviour
             float distance = Vector3.Distance(this.transform.position, targetPos);
             if (distance < 0.000001f)
             {
-                flag = false;
+                movingToTarget = false;
             }
         }
 
