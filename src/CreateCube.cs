@@ -137,7 +137,6 @@ public class CreateCube : MonoBehaviour
         _tilesToTry.Push(CurrentTile);
         Maze = CreateMaze();
 
-        GameObject obj = null;
         for (int i = 0; i <= Maze.GetUpperBound(0); i++)
         {
             for(int j=0; j <= Maze.GetUpperBound(1); j++)
@@ -147,16 +146,14 @@ public class CreateCube : MonoBehaviour
                     // About one wall in ten uses the special prefab.
                     if (rnd.NextDouble() <= 0.1)
                     {
-                        obj = specialWall;
                         // Cell (i, j) maps to world x = i * scale.x and z = j * scale.y of the
                         // prefab. Path cells below use unscaled i and j, so the two line up only
                         // when the scale is 1.
-                        Instantiate(specialWall, new Vector3(i * obj.transform.localScale.x, 0.0f, j * obj.transform.localScale.y), Quaternion.identity);
+                        Instantiate(specialWall, new Vector3(i * specialWall.transform.localScale.x, 0.0f, j * specialWall.transform.localScale.y), Quaternion.identity);
                     }
                     else
                     {
-                        obj = wall;
-                        Instantiate(wall, new Vector3(i * obj.transform.localScale.x, 0.0f, j * obj.transform.localScale.y), Quaternion.identity);
+                        Instantiate(wall, new Vector3(i * wall.transform.localScale.x, 0.0f, j * wall.transform.localScale.y), Quaternion.identity);
                     }
                     
                 }
@@ -172,25 +169,19 @@ public class CreateCube : MonoBehaviour
 
     void CreateEnemy()
     {
-        GameObject obj = null;
-
         for(int i=0; i<enemyCount; i++)
         {
             // Each enemy takes the current last path cell and removes it, so enemies start near
             // the far corner, away from (1,1). There must be at least enemyCount path cells.
             Vector3 location = pathMazes[pathMazes.Count - 1];
             pathMazes.RemoveAt(pathMazes.Count - 1);
-            float x = location.x;
-            float z = location.z;
-            obj = Enemy;
-            Instantiate(Enemy, new Vector3(x, 0.0f, z), Quaternion.identity);
+            Instantiate(Enemy, new Vector3(location.x, 0.0f, location.z), Quaternion.identity);
         }    
         
     }
 
     void CreateItem()
     {
-        GameObject obj = null;
         for (int i = 0; i < itemCount; i++)
         {
             // Draws until the index falls inside pathMazes and is not the start cell (1,1). It
@@ -210,46 +201,31 @@ public class CreateCube : MonoBehaviour
                 case 0:
                     Vector3 location = pathMazes[ran];
                     pathMazes.RemoveAt(ran);
-                    float x = location.x;
-                    float z = location.z;
-                    obj = ItemRandomMove;
-                    Instantiate(ItemRandomMove, new Vector3(x, 0.0f, z), Quaternion.identity);
+                    Instantiate(ItemRandomMove, new Vector3(location.x, 0.0f, location.z), Quaternion.identity);
                     break;
 
                 case 1:
                     location = pathMazes[ran];
                     pathMazes.RemoveAt(ran);
-                    x = location.x;
-                    z = location.z;
-                    obj = ItemFly;
-                    Instantiate(ItemFly, new Vector3(x, 0.0f, z), Quaternion.identity);
+                    Instantiate(ItemFly, new Vector3(location.x, 0.0f, location.z), Quaternion.identity);
                     break;
 
                 case 2:
                     location = pathMazes[ran];
                     pathMazes.RemoveAt(ran);
-                    x = location.x;
-                    z = location.z;
-                    obj = ItemMapView;
-                    Instantiate(ItemMapView, new Vector3(x, 0.0f, z), Quaternion.identity);
+                    Instantiate(ItemMapView, new Vector3(location.x, 0.0f, location.z), Quaternion.identity);
                     break;
 
                 case 3:
                     location = pathMazes[ran];
                     pathMazes.RemoveAt(ran);
-                    x = location.x;
-                    z = location.z;
-                    obj = ItemReverse;
-                    Instantiate(ItemReverse, new Vector3(x, 0.0f, z), Quaternion.identity);
+                    Instantiate(ItemReverse, new Vector3(location.x, 0.0f, location.z), Quaternion.identity);
                     break;
 
                 case 4:
                     location = pathMazes[ran];
                     pathMazes.RemoveAt(ran);
-                    x = location.x;
-                    z = location.z;
-                    obj = ItemDark;
-                    Instantiate(ItemDark, new Vector3(x, 0.0f, z), Quaternion.identity);
+                    Instantiate(ItemDark, new Vector3(location.x, 0.0f, location.z), Quaternion.identity);
                     break;
 
                 default:
@@ -263,10 +239,7 @@ public class CreateCube : MonoBehaviour
         //종료지점 생성
         Vector3 endLocation = pathMazes[pathMazes.Count - 1];
         pathMazes.RemoveAt(pathMazes.Count - 1);
-        float xx = endLocation.x;
-        float zz = endLocation.z;
-        obj = EndFlag;
-        Instantiate(EndFlag, new Vector3(xx, 0.0f, zz), Quaternion.identity);
+        Instantiate(EndFlag, new Vector3(endLocation.x, 0.0f, endLocation.z), Quaternion.identity);
     }
   
     public int[,] CreateMaze()

@@ -67,8 +67,7 @@ public class Player : MonoBehaviour
     //other Script using
     public Vector3 getPos()
     {
-        Vector3 pos = targetPos;
-        return pos;
+        return targetPos;
     }
 
 
@@ -94,12 +93,6 @@ public class Player : MonoBehaviour
         {
             itemViewTime = itemViewTime - 0.005f;
 
-            // This looks the camera up by name every frame while the effect lasts; cameraPosition
-            // is not used.
-            CameraBehaviourScript camera = GameObject.Find("Main Camera").GetComponent<CameraBehaviourScript>();
-            Vector3 cameraPosition = new Vector3(0, camera.tr.position.y, 0);
-
-            
             // Only one of the two cameras renders at a time. The else branch swaps them back.
             GameObject.Find("Main Camera").GetComponent<Camera>().enabled = false;
             GameObject.Find("MapCamera").GetComponent<Camera>().enabled = true;
@@ -247,10 +240,8 @@ public class Player : MonoBehaviour
         if (this.transform.position.y != 0)
         {
             Vector3 tmp = this.transform.position;
-            int t = (int)tmp.x;
-            tmp.x = t;
-            t = (int)tmp.z;
-            tmp.z = t;
+            tmp.x = (int)tmp.x;
+            tmp.z = (int)tmp.z;
             tmp.y = 0;
             this.transform.position = tmp;
         }

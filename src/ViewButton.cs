@@ -4,7 +4,6 @@ public class ViewButton : MonoBehaviour {
 	public GUISkin scene;
 	public bool MapChoice;
 	public bool ViewChoice;
-	private CameraBehaviourScript script;
 	
 	// Use this for initialization
 	void Start () {
@@ -20,8 +19,6 @@ public class ViewButton : MonoBehaviour {
 		// With an 800x600 screen, this places the button at x=500, y=50, so its left edge sits 100
 		// pixels right of centre. The Person button is 50 pixels lower.
 		if(GUI.Button(new Rect((Screen.width+200)/2f,(Screen.height-500)/2f, 200, 50), "Top")){
-			script = GameObject.Find("Main Camera").GetComponent<CameraBehaviourScript>();
-			Vector3 look = new Vector3(0, script.tr.position.y, 0);
 			// Each press flips the flag, so a second press returns to the main camera.
 			if(MapChoice) {
 				GameObject.Find("Main Camera").GetComponent<Camera>().enabled = false;
@@ -37,8 +34,6 @@ public class ViewButton : MonoBehaviour {
 			}
 		}
 		if(GUI.Button(new Rect((Screen.width+200)/2f,(Screen.height-400)/2f, 200, 50), "Person")){
-			script = GameObject.Find("Main Camera").GetComponent<CameraBehaviourScript>();
-			Vector3 look = new Vector3(0, script.tr.position.y, 0);
 			if(ViewChoice) {
 				GameObject.Find("Main Camera").GetComponent<Camera>().enabled = false;
 				GameObject.Find("PersonCamera").GetComponent<Camera>().enabled = true;
