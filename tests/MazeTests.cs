@@ -105,6 +105,7 @@ public class MazeTests
         StringWriter output = new StringWriter();
         Console.SetOut(output);
         Vector3 cell = Pick("ItemFly").transform.position;
+        Engine.Objects.RemoveAll(Named("Enemy").Contains);
         GameObject ball = GameObject.Find("Player");
         Assert.Contains("played ItemSound at " + cell, output.ToString());
         ball.transform.position = cell + new Vector3(0.4f, 0, 0.3f);
@@ -119,6 +120,7 @@ public class MazeTests
     {
         Maze();
         Pick("ItemRandomMove");
+        Engine.Objects.RemoveAll(Named("Enemy").Contains);
         Engine.Frame();
         Vector3 at = GameObject.Find("Player").transform.position;
         Assert.Equal(0, CreateCube.Instance.Maze[(int)at.x, (int)at.z]);
@@ -130,6 +132,7 @@ public class MazeTests
     {
         Maze(android: true);
         float x = Pick("ItemReverse").transform.position.x;
+        Engine.Objects.RemoveAll(Named("Enemy").Contains);
         GameObject ball = GameObject.Find("Player");
         Program.Command("tilt 0 1");
         Assert.True(ball.transform.position.x < x);
@@ -145,6 +148,7 @@ public class MazeTests
     {
         Maze();
         Pick("ItemDark");
+        Engine.Objects.RemoveAll(Named("Enemy").Contains);
         Program.Command("wait 200");
         Assert.False(On("PlayerSpotlight"));
         Program.Command("wait 2");
@@ -177,7 +181,7 @@ public class MazeTests
         {
             Engine.Frame();
             Vector3 at = enemy.transform.position;
-            Assert.Equal(0, CreateCube.Instance.Maze[(int)at.x, (int)at.z]);
+            Assert.Equal(0, CreateCube.Instance.Maze[Mathf.RoundToInt(at.x), Mathf.RoundToInt(at.z)]);
             seen.Add(at);
         }
         Assert.True(seen.Count > 5);
